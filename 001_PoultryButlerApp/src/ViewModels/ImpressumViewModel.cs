@@ -1,0 +1,13 @@
+using PoultryButlerApp.ViewModels.Base;
+namespace PoultryButlerApp.ViewModels
+{
+    /// <summary>
+    /// Page model with no state of its own; only binds the page.
+    /// </summary>
+    public class ImpressumViewModel : BaseViewModel
+    {
+        public ImpressumViewModel()
+        {
+        }
+    }
+}

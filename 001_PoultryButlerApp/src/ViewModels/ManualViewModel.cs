@@ -1,0 +1,14 @@
+using PoultryButlerApp.ViewModels.Base;
+
+namespace PoultryButlerApp.ViewModels
+{
+    /// <summary>
+    /// Page model with no state of its own; only binds the page.
+    /// </summary>
+    public class ManualViewModel : BaseViewModel
+    {
+        public ManualViewModel()
+        {
+        }
+    }
+}
