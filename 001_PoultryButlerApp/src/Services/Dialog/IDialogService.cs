@@ -1,0 +1,6 @@
+namespace PoultryButlerApp.Services.Dialog
+{
+	public interface IDialogService
+	{
+	}
+}
