@@ -3,7 +3,7 @@ using System;
 using Android.Content;
 using Android.Graphics.Drawables;
 using AndroidX.Core.Content;
-using PoultryButlerApp.Droid.Classes.CustomRenderer;
+using PoultryButlerApp.Views.CustomRenderer;
 using PoultryButlerApp.Droid.CustomRenderer;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

@@ -6,7 +6,6 @@ using Android.Util;
 using Xamarin.Forms;
 using AndroidX.Core.App;
 using Android.OS;
-using PoultryButlerApp.Shared.Repositories.Storage;
 using System.Linq;
 using PoultryButlerApp.Models.Base;
 using PoultryButlerApp.Models.Opener;
