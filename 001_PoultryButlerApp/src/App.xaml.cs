@@ -1,7 +1,10 @@
 using PoultryButlerApp.Helper.Translation;
+using PoultryButlerApp.Services.AppValidation;
 using PoultryButlerApp.Services.DependencyInjectionService;
+using PoultryButlerApp.Services.Navigation;
 using PoultryButlerApp.Services.Opener;
 using PoultryButlerApp.Services.SMS;
+using PoultryButlerApp.ViewModels;
 using PoultryButlerApp.Views;
 using System.Globalization;
 using Xamarin.Forms;
@@ -18,7 +21,15 @@ namespace PoultryButlerApp
             InitializeComponent();
             // Must run before OnStart, which resolves IOpenerService from this container.
             DependencyInjectionService.RegisterDependencies();
-            MainPage = new MasterDetailView();
+            // Past its lifetime the app shows only the page that asks for an update.
+            if (DependencyInjectionService.Resolve<IAppValidation>().Validate())
+            {
+                MainPage = new MasterDetailView();
+            }
+            else
+            {
+                DependencyInjectionService.Resolve<INavigationService>().NavigateToMainPageAsync<UpdateAppViewModel>();
+            }
         }
 
         protected override void OnStart()

@@ -27,5 +27,7 @@ namespace PoultryButlerApp.Services.Navigation
         Task NavigateToAsync(Type type, bool rootNavigation, DataTransferObject parameter);
 
         Task RemoveLastFromBackStackAsync();
+
+        void NavigateToMainPageAsync<TViewModel>() where TViewModel : BaseViewModel;
     }
 }
