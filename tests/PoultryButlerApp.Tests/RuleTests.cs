@@ -13,22 +13,20 @@ namespace PoultryButlerApp.Tests
 		public void StateTextsFollowTheirCodes()
 		{
 			var state = new State { Open = "1", Automatic = "1", M = "2", Lightning = "2" };
-			Assert.Equal(new[] { "offen", "Automatik eingeschaltet", "Hand ist ausgeschaltet, der Öffner wird nicht von Hand gesteuert", "es ist Dunkel" },
-				new[] { state.OpenText, state.AutomaticText, state.MText, state.LightningText });
+			string[] Texts() => new[] { state.OpenText, state.AutomaticText, state.MText, state.LightningText };
+			Assert.Equal(new[] { "offen", "Automatik eingeschaltet", "Hand ist ausgeschaltet, der Öffner wird nicht von Hand gesteuert", "es ist Dunkel" }, Texts());
 
 			state.Open = "0";
 			state.Automatic = "0";
 			state.M = "1";
 			state.Lightning = "1";
-			Assert.Equal(new[] { "nicht definiert", "Automatik ist ausgeschaltet - der Öffner reagiert nicht auf Licht", "Hand ist eingeschaltet, der Öffner kann von Hand gesteuert werden", "hell" },
-				new[] { state.OpenText, state.AutomaticText, state.MText, state.LightningText });
+			Assert.Equal(new[] { "nicht definiert", "Automatik ist ausgeschaltet - der Öffner reagiert nicht auf Licht", "Hand ist eingeschaltet, der Öffner kann von Hand gesteuert werden", "hell" }, Texts());
 
 			state.Open = "7";
 			state.Automatic = "7";
 			state.M = "7";
 			state.Lightning = "7";
-			Assert.Equal(new[] { "zugeschlossen", "nicht definiert", "Hand ist eingeschaltet, der Öffner kann von Hand gesteuert werden", "nicht definiert" },
-				new[] { state.OpenText, state.AutomaticText, state.MText, state.LightningText });
+			Assert.Equal(new[] { "zugeschlossen", "nicht definiert", "Hand ist eingeschaltet, der Öffner kann von Hand gesteuert werden", "nicht definiert" }, Texts());
 			state.M = "0";
 			Assert.Equal("Ausgeschaltet", state.MText);
 		}
