@@ -37,12 +37,7 @@ namespace Android.Util
 {
 	public enum LogPriority
 	{
-		Verbose = 2,
-		Debug = 3,
-		Info = 4,
-		Warn = 5,
-		Error = 6,
-		Assert = 7
+		Debug = 3
 	}
 
 	public static class Log
@@ -77,7 +72,6 @@ namespace Android.OS
 
 	public enum BuildVersionCodes
 	{
-		M = 23,
 		R = 30
 	}
 
@@ -149,7 +143,6 @@ namespace Android.Content
 
 	public enum IntentFilterPriority
 	{
-		LowPriority = -1000,
 		HighPriority = 1000
 	}
 

@@ -42,9 +42,7 @@ namespace Android.Views
 	public enum MotionEventActions
 	{
 		Down = 0,
-		Up = 1,
-		Move = 2,
-		Cancel = 3
+		Up = 1
 	}
 
 	public class MotionEvent : Java.Lang.Object
