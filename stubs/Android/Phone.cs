@@ -170,36 +170,33 @@ namespace StandIn
 
 		static Page Inner(Page page) => (page as FlyoutPage)?.Detail ?? (page as NavigationPage)?.CurrentPage;
 
-		void Show(Page page)
-		{
-			page.SendAppearing();
-			if (page is FlyoutPage flyout)
-			{
-				Show(flyout.Flyout);
-			}
-			if (Inner(page) != null)
-			{
-				Show(Inner(page));
-			}
-			if (_Watched.Add(page))
-			{
-				page.PropertyChanging += (sender, e) => { if (IsInner(e.PropertyName)) Hide(Inner(page)); };
-				page.PropertyChanged += (sender, e) => { if (IsInner(e.PropertyName)) Show(Inner(page)); };
-			}
-		}
+		/// <summary>
+		/// The page and the pages it shows: a drawer page's drawer and detail, a navigation
+		/// stack's top page.
+		/// </summary>
+		static List<Page> WithInner(Page page) =>
+			new[] { page }.Concat(new[] { (page as FlyoutPage)?.Flyout, Inner(page) }.Where(p => p != null).SelectMany(WithInner)).ToList();
 
 		static bool IsInner(string propertyName) => propertyName == nameof(FlyoutPage.Detail) || propertyName == nameof(NavigationPage.CurrentPage);
 
+		void Show(Page page)
+		{
+			foreach (var shown in WithInner(page))
+			{
+				shown.SendAppearing();
+				if (_Watched.Add(shown))
+				{
+					shown.PropertyChanging += (sender, e) => { if (IsInner(e.PropertyName)) Hide(Inner(shown)); };
+					shown.PropertyChanged += (sender, e) => { if (IsInner(e.PropertyName)) Show(Inner(shown)); };
+				}
+			}
+		}
+
 		void Hide(Page page)
 		{
-			page.SendDisappearing();
-			if (page is FlyoutPage flyout)
+			foreach (var shown in WithInner(page))
 			{
-				Hide(flyout.Flyout);
-			}
-			if (Inner(page) != null)
-			{
-				Hide(Inner(page));
+				shown.SendDisappearing();
 			}
 		}
 
