@@ -122,6 +122,8 @@ namespace PoultryButlerApp.Tests
 			Assert.Equal(Lines("== Stall ==", "[Aktualisieren]", "Name", "Stall", "Nummer", "+491701234567", "Öffner", "zugeschlossen",
 				"Automatik", "Automatik ist ausgeschaltet - der Öffner reagiert nicht auf Licht", "Es ist", "nicht definiert", "[Öffnen]", "[Schließen]"),
 				Phone.Screen());
+			((OpenerDetailViewModel)Phone.ShownPage.BindingContext).DetailOpener.OpenerState.Automatic = "1";
+			Assert.Contains("Automatik eingeschaltet", Phone.Screen());
 
 			DependencyInjectionService.Resolve<IOpenerService>().CurrentActiveOpeners[0] = Opener("Stall am Teich", "+491701234567", "1");
 			ToolbarItem("Aktualisieren");
@@ -144,6 +146,19 @@ namespace PoultryButlerApp.Tests
 			Assert.IsType(view, Phone.ShownPage);
 			Assert.IsType(viewModel, Phone.ShownPage.BindingContext);
 			Assert.Equal(title, Phone.ShownPage.Title);
+		}
+
+		[Fact]
+		public void ClearingTheBackStackLeavesOnlyTheShownPage()
+		{
+			StartBehindTheCheck();
+			var navigation = DependencyInjectionService.Resolve<INavigationService>();
+			navigation.NavigateToAsync<ManualViewModel>(false);
+			navigation.NavigateToAsync<ImpressumViewModel>(false);
+
+			navigation.RemoveBackStackAsync();
+
+			Assert.IsType<ImpressumView>(Assert.Single(Phone.ShownPage.Navigation.NavigationStack));
 		}
 
 		[Fact]

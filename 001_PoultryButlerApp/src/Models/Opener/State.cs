@@ -45,11 +45,15 @@ namespace PoultryButlerApp.Models.Opener
 		public string Automatic
 		{
 			get => _Automatic;
-			set => SetProperty(ref _Automatic, value);
+			set
+			{
+				SetProperty(ref _Automatic, value);
+				OnPropertyChanged(nameof(AutomaticText));
+			}
 		}
 
 		/// <summary>
-		/// Computed on each read; changing Automatic raises no change notice for this property.
+		/// Computed on each read; setting Automatic raises its change notice.
 		/// </summary>
 		public string AutomaticText
 		{

@@ -42,9 +42,9 @@ namespace PoultryButlerApp.Services.Navigation
 
 	        if (navigationPage != null)
 	        {
-		        // Removing pages while indexing forward shifts later pages down, so this visits
-		        // only every other page of the stack.
-		        for (var i = 0; i < navigationPage.Navigation.NavigationStack.Count; i++)
+		        // Every page below the shown one goes, from the top down so removals shift no
+		        // page still to visit.
+		        for (var i = navigationPage.Navigation.NavigationStack.Count - 2; i >= 0; i--)
 		        {
 			        var page = navigationPage.Navigation.NavigationStack[i];
 			        navigationPage.Navigation.RemovePage(page);
