@@ -92,12 +92,14 @@ namespace Android.Content
 {
 	public class Context : Java.Lang.Object
 	{
+		public Context ApplicationContext => Phone.Current.AppContext;
+
 		public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
 		{
 			return RegisterReceiver(receiver, filter, null, null);
 		}
 
-		public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Handler scheduler)
+		public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Handler scheduler)
 		{
 			Phone.Current.Registrations.Add((this, receiver, filter));
 			return null;
@@ -114,6 +116,24 @@ namespace Android.Content
 		public Permission CheckSelfPermission(string permission)
 		{
 			return Phone.Current.Granted.Contains(permission) ? Permission.Granted : Permission.Denied;
+		}
+	}
+
+	/// <summary>
+	/// The context that a receiver declared in the manifest gets: it may not register receivers.
+	/// </summary>
+	internal class ReceiverRestrictedContext : Context
+	{
+		public override Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, string broadcastPermission, Handler scheduler)
+		{
+			throw new ReceiverCallNotAllowedException("BroadcastReceiver components are not allowed to register to receive intents");
+		}
+	}
+
+	public class ReceiverCallNotAllowedException : Exception
+	{
+		public ReceiverCallNotAllowedException(string message) : base(message)
+		{
 		}
 	}
 

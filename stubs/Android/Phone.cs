@@ -117,8 +117,8 @@ namespace StandIn
 		}
 
 		/// <summary>
-		/// Declared receivers, a new instance each, and registered ones, highest priority first,
-		/// until one aborts the broadcast.
+		/// Declared receivers, a new instance each with a restricted context, and registered ones,
+		/// highest priority first, until one aborts the broadcast.
 		/// </summary>
 		void Broadcast(Intent intent)
 		{
@@ -127,7 +127,7 @@ namespace StandIn
 				where type.GetCustomAttribute<BroadcastReceiverAttribute>() != null
 				from filter in type.GetCustomAttributes<IntentFilterAttribute>()
 				where filter.Actions.Contains(intent.Action)
-				select (filter.Priority, Context: (Context)AppContext, Receiver: (Func<BroadcastReceiver>)(() => (BroadcastReceiver)Activator.CreateInstance(type)));
+				select (filter.Priority, Context: (Context)new ReceiverRestrictedContext(), Receiver: (Func<BroadcastReceiver>)(() => (BroadcastReceiver)Activator.CreateInstance(type)));
 			var registered =
 				from registration in Registrations
 				where registration.Filter.Action == intent.Action

@@ -28,8 +28,9 @@ namespace PoultryButlerApp.Droid.CustomRenderer
             {
                 Control.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(Context, Resource.Color.colorPrimary)));
                 // A Touch handler replaces the view's own touch handling, so the release branch
-                // must raise the click itself or Clicked never fires.
-                Control.Touch += (object sender, Android.Views.View.TouchEventArgs args) =>
+                // must raise the click itself or Clicked never fires. The control is kept for a
+                // new element, so the handler is attached for the first element only.
+                if (e.OldElement == null) Control.Touch += (object sender, Android.Views.View.TouchEventArgs args) =>
                 {
                     // Cancel is not handled, so an interrupted press can leave the button in the
                     // pressed colour.

@@ -156,9 +156,9 @@ namespace PoultryButlerApp.Droid.Services.SMS
 		{
 			Log.WriteLine(LogPriority.Debug, "SMSBackgroundService", "registering after reboot");
 
-			// Registers against the boot broadcast's context, which lives only as long as this
-			// receive call.
-			context.RegisterReceiver(new SMSBroadcastReceiver(), new IntentFilter("android.provider.Telephony.SMS_RECEIVED"), Android.Manifest.Permission.BroadcastSms, null);
+			// A declared receiver's own context may not register receivers, so the application's
+			// context takes it.
+			context.ApplicationContext.RegisterReceiver(new SMSBroadcastReceiver(), new IntentFilter("android.provider.Telephony.SMS_RECEIVED"), Android.Manifest.Permission.BroadcastSms, null);
 		}
 	}
 }

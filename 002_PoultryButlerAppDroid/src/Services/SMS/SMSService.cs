@@ -115,8 +115,8 @@ namespace PoultryButlerApp.Droid.Services.SMS
         }
 
         /// <summary>
-        /// Always returns true: when RECEIVE_SMS is missing it only starts the permission dialog
-        /// and does not wait for the answer.
+        /// When RECEIVE_SMS is missing it starts the permission dialog, does not wait for the
+        /// answer and reports whether the permission is granted by then.
         /// </summary>
         private async Task<bool> GetSMSPermissionAsync()
         {
@@ -126,7 +126,7 @@ namespace PoultryButlerApp.Droid.Services.SMS
             else
                 CrossCurrentActivity.Current.Activity.RequestPermissions(PermissionsSMS, RequestSMSId);
 
-            return true;
+            return CrossCurrentActivity.Current.AppContext.CheckSelfPermission(Manifest.Permission.ReceiveSms) == Android.Content.PM.Permission.Granted;
         }
     }
 }
