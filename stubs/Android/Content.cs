@@ -72,6 +72,8 @@ namespace Android.OS
 
 	public enum BuildVersionCodes
 	{
+		Kitkat = 19,
+		M = 23,
 		R = 30
 	}
 

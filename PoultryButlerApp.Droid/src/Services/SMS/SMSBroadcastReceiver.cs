@@ -50,7 +50,7 @@ namespace PoultryButlerApp.Droid.Services.SMS
 				if (bundle == null)
 					return;
 
-				if ((int)Build.VERSION.SdkInt >= 19)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
 				{
 					Android.Telephony.SmsMessage[] msgs = Android.Provider.Telephony.Sms.Intents.GetMessagesFromIntent(intent);
 					System.Text.StringBuilder body = new System.Text.StringBuilder();

@@ -48,7 +48,7 @@ namespace PoultryButlerApp.Droid.Services.SMS
                 sMSBroadcastReceiver = new SMSBroadcastReceiver();
                 // Below API 23 permissions are granted at install, yet nothing is registered
                 // there; the manifest-declared receiver handles incoming texts.
-                if ((int)Build.VERSION.SdkInt >= 23)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
                     bool res = await GetSMSPermissionAsync();
                     if (res)
@@ -72,7 +72,7 @@ namespace PoultryButlerApp.Droid.Services.SMS
             try
             {
                 //check versions to create proper instance
-                if ((int)Build.VERSION.SdkInt < 23)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.M)
                 {
                     Android.Telephony.SmsManager.Default.SendTextMessage(number, null, Content, null, null);
                 }
