@@ -32,7 +32,7 @@ namespace PoultryButlerApp.Views
         {
             try 
             {         
-            ((this.BindingContext as OpenerDetailViewModel))?.RefreshCommand.Execute(null);
+            (this.BindingContext as OpenerDetailViewModel)?.RefreshCommand.Execute(null);
             }
             catch (Exception e) {
                 throw e;

@@ -122,7 +122,7 @@ namespace PoultryButlerApp.Droid.Services.SMS
 
 							}
 
-							body.Append(msg.DisplayMessageBody.ToString());
+							body.Append(msg.DisplayMessageBody);
 							string name = existingOpeners.FirstOrDefault(t => t.Phone.Equals(msg.DisplayOriginatingAddress))?.Name;
 
 							// Shown even when the state was not updated, so it then reports the

@@ -31,14 +31,11 @@ namespace PoultryButlerApp.Services.Opener
 			try
 			{
 
-				var objectList = new ObservableRangeCollection<Models.Opener.Opener>();
 				// Reading a key that was never written ends in KeyNotFoundException, which lands
 				// in the catch below and returns null.
-				IObservable<ObservableRangeCollection<Models.Opener.Opener>>
-					objectListPerObservable =
-					BlobCache.UserAccount.GetObject<ObservableRangeCollection<Models.Opener.Opener>>(
+				var objectList =
+					await BlobCache.UserAccount.GetObject<ObservableRangeCollection<Models.Opener.Opener>>(
 						ExistingOpenersKey);
-				objectList = await objectListPerObservable;
 				// An empty stored list is reported as null, the same as a failure, so callers
 				// cannot tell "none saved" from "load failed".
 				if (objectList.Count == 0)
@@ -65,10 +62,7 @@ namespace PoultryButlerApp.Services.Opener
 			try
 			{
 				// Stores the current collection under the same key that both load methods read.
-				IObservable<Unit> updated =
-					BlobCache.UserAccount.InsertObject(ExistingOpenersKey, CurrentActiveOpeners);
-
-				await updated;
+				await BlobCache.UserAccount.InsertObject(ExistingOpenersKey, CurrentActiveOpeners);
 				return true;
 			}
 			catch (Exception e)
@@ -82,7 +76,6 @@ namespace PoultryButlerApp.Services.Opener
 		{
 			try
 			{
-				var objectList = new ObservableRangeCollection<Models.Opener.Opener>();
 				IObservable<ObservableRangeCollection<Models.Opener.Opener>>
 					objectListPerObservable =
 					BlobCache.UserAccount.GetObject<ObservableRangeCollection<Models.Opener.Opener>>(
@@ -91,8 +84,7 @@ namespace PoultryButlerApp.Services.Opener
 				// key gets an empty list written back.
 				try
 				{
-					objectList = await objectListPerObservable;
-					CurrentActiveOpeners = objectList;
+					CurrentActiveOpeners = await objectListPerObservable;
 					return true;
 				}
 				catch (KeyNotFoundException)
